@@ -1,0 +1,42 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Tweened;
+namespace TweenEquationSlideShow
+{
+    public partial class Page : UserControl
+    {
+        public Page()
+        {
+            InitializeComponent();
+            this.Loaded += new RoutedEventHandler(Page_Loaded);
+        }
+
+        void Page_Loaded(object sender, RoutedEventArgs e)
+        {
+            Type eqType = typeof(TweenedEquations);
+            bool sensIn = true;
+            foreach (var m1 in eqType.GetMethods())
+            {
+                if (m1.Name.IndexOf("Ease")!=-1)
+                {
+                    var m = eqType.GetMethod(m1.Name);
+                    var myMethod = Delegate.CreateDelegate(typeof(Func<double,double, double, double, double>), m);
+                    TweenedEquationThumb thumb = new TweenedEquationThumb((Func<double, double, double, double, double>)myMethod,-55,0,65);
+                    if (sensIn)
+                    {
+                        CurveIn.Children.Add(thumb);
+                        sensIn = false;
+                    }
+                    else
+                    {
+                        CurveOut.Children.Add(thumb);
+                        sensIn = true;
+                    }
+                }
+            }
+        }
+    }
+}
