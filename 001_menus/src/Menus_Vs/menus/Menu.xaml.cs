@@ -50,7 +50,7 @@ namespace menus {
 		}
 		private void checkOtherTweens() {
 			foreach (Tween x in listT) {
-				if (x.ActualState != Tween.TweenedState.Forward)
+				if (x.ActualState != Tween.TweenedState.Stopped)
 					x.Reverse();
 			}
 		}

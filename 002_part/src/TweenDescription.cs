@@ -1,0 +1,7 @@
+namespace Tweened
+{
+    public interface TweenDescription
+    {
+        TweenedProperty TweenProperty { get; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Tweened
+{
+    public enum TweenedType { Simple, RenderTransform, Color }
+}
