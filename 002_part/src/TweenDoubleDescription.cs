@@ -144,7 +144,7 @@ namespace Tweened
         {
             double Etendue = EndValue - StartValue;
             double step = Math.Round(Duration / Definition, 3);
-            for (int i = 0; i < Definition; i++)
+            for (int i = 0; i <= Definition; i++)
             {
                 SplineDoubleKeyFrame sKey = new SplineDoubleKeyFrame();
                 double time = step * i;
@@ -157,7 +157,7 @@ namespace Tweened
             Storyboard.SetTargetProperty(aIn, new PropertyPath(TweenProperty.Prop));
             double Etendue = EndValue - StartValue; 
             double step = Math.Round(Duration / Definition, 3);
-            for (int i = 0; i < Definition; i++)
+            for (int i = 0; i <= Definition; i++)
             {
                 SplineDoubleKeyFrame sKey = new SplineDoubleKeyFrame();
                 double time = step * i; TimeSpan ts = new TimeSpan(0, 0, 0, 0, (int)(time * 1000));
@@ -172,7 +172,7 @@ namespace Tweened
             Storyboard.SetTargetProperty(aOut, TweenProperty.cheminProp);
             double Etendue = EndValue - StartValue;
             double step = Math.Round(Duration / Definition, 3);
-            for (int i = 0; i < Definition; i++)
+            for (int i = 0; i <= Definition; i++)
             {
                 SplineDoubleKeyFrame sKey = new SplineDoubleKeyFrame();
                 double time = step * i; TimeSpan ts = new TimeSpan(0, 0, 0, 0, (int)(time * 1000));
