@@ -20,7 +20,13 @@ namespace Tests
             if (Application.Current == null) new Application();
         }
 
-        private static double Left(UIElement element)
+        internal static Func<double, double, double, double, double> Ease(string name)
+        {
+            return (Func<double, double, double, double, double>)
+                Delegate.CreateDelegate(typeof(Func<double, double, double, double, double>), typeof(TweenedEquations).GetMethod(name));
+        }
+
+        internal static double Left(UIElement element)
         {
             return (double)element.GetValue(Canvas.LeftProperty);
         }
@@ -153,8 +159,7 @@ namespace Tests
         [InlineData("EaseOutBounce", 0.765625)]
         public void EquationsGoFromBToBPlusCAndPassTheirHalfwayValue(string name, double halfway)
         {
-            Func<double, double, double, double, double> ease = (Func<double, double, double, double, double>)
-                Delegate.CreateDelegate(typeof(Func<double, double, double, double, double>), typeof(TweenedEquations).GetMethod(name));
+            Func<double, double, double, double, double> ease = Ease(name);
             Assert.Equal(10, ease(0, 10, 40, 2), 9);
             Assert.Equal(50, ease(2, 10, 40, 2), 9);
             Assert.Equal(halfway, ease(0.5, 0, 1, 1), 9);

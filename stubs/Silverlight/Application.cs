@@ -30,6 +30,11 @@ namespace System.Windows
             if (Startup != null) Startup(this, new StartupEventArgs());
         }
 
+        internal void RaiseExit()
+        {
+            if (Exit != null) Exit(this, EventArgs.Empty);
+        }
+
         // True when a handler marked the exception handled.
         internal bool RaiseUnhandledException(Exception exception)
         {

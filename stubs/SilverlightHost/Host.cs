@@ -18,7 +18,7 @@ namespace SilverlightHost
             string line;
             while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
                 if (!Run(line)) return 1;
-            return 0;
+            return Guard(Application.Current.RaiseExit) ? 0 : 1;
         }
 
         // Creates the program's one Application class, raises Startup, then Loaded through RootVisual's tree.
