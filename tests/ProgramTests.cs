@@ -24,6 +24,53 @@ namespace Tests
             return ((TextBlock)((FrameworkElement)thumb).FindName("EquationName")).Text;
         }
 
+        private static double Top(object element)
+        {
+            return (double)((UIElement)element).GetValue(Canvas.TopProperty);
+        }
+
+        private static bool Run(params string[] commands)
+        {
+            return commands.All(Host.Run);
+        }
+
+        [Fact]
+        public void MenusShowsFiveEntriesBesideTheSectionsAtTopZero()
+        {
+            FrameworkElement page = Start(typeof(menus.Page));
+            string[] titles = { "Accueil", "Catalogue", "Contact", "Aide", "A propos" };
+            FrameworkElement[] entries = ((Panel)page.FindName("myStack")).Children.Cast<FrameworkElement>().ToArray();
+            Assert.Equal(titles.Select(t => t + "_btn"), entries.Select(e => e.Name));
+            Assert.Equal(titles, entries.Select(e => ((TextBlock)e.FindName("titre")).Text));
+            Assert.All(entries, e => Assert.Equal(22, e.Height));
+            Assert.Equal(0, Top(page.FindName("container")));
+        }
+
+        [Fact]
+        public void HoveringAnEntryDarkensItAndLeavingBringsItBack()
+        {
+            FrameworkElement page = Start(typeof(menus.Page));
+            Shape fond = (Shape)((FrameworkElement)page.FindName("Aide_btn")).FindName("fond");
+            Assert.True(Run("enter Aide_btn", "wait 1"));
+            Assert.Equal("#FF1F2E39", fond.Fill.ToString());
+            Assert.True(Run("leave Aide_btn", "wait 1"));
+            Assert.Equal("#FF628BA9", fond.Fill.ToString());
+        }
+
+        [Fact]
+        public void ClickingAnEntryGrowsItShrinksTheOtherAndSlidesTheSectionsToIt()
+        {
+            FrameworkElement page = Start(typeof(menus.Page));
+            FrameworkElement contact = (FrameworkElement)page.FindName("Contact_btn"), aide = (FrameworkElement)page.FindName("Aide_btn");
+            Assert.True(Run("click Contact_btn", "wait 2"));
+            Assert.Equal(60, contact.Height, 2);
+            Assert.Equal(-430, Top(page.FindName("container")), 2);
+            Assert.True(Run("click Aide_btn", "wait 2"));
+            Assert.Equal(22, contact.Height, 2);
+            Assert.Equal(60, aide.Height, 2);
+            Assert.Equal(-645, Top(page.FindName("container")), 2);
+        }
+
         [Fact]
         public void SlideShowShowsOneThumbnailPerEquationWithItsCurve()
         {
@@ -49,10 +96,9 @@ namespace Tests
             UIElement thumb = ((Panel)page.FindName("CurveOut")).Children.Single(t => EquationName(t) == "EaseOutBounce");
             UIElement marker = (UIElement)((FrameworkElement)thumb).FindName("animPath");
             double before = TweenedTests.Left(marker);
-            Assert.True(Host.Run("click EaseOutBounce"));
-            Assert.True(Host.Run("wait 1"));
+            Assert.True(Run("click EaseOutBounce", "wait 1"));
             Assert.Equal(TweenedEquations.EaseOutBounce(1, 20, 160, 2), TweenedTests.Left(marker), 2);
-            Assert.True(Host.Run("wait 1.5"));
+            Assert.True(Run("wait 1.5"));
             Assert.Equal(before, TweenedTests.Left(marker));
         }
 

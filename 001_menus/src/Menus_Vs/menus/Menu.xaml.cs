@@ -32,7 +32,7 @@ namespace menus {
 			Cursor = Cursors.Hand;
 
 			listT.Add(myTweenClick);
-			myTweenOver.AddSequences(new TweenColorDescription(fond, TweenableProperties.Fill, 0.3, Color.FromArgb(255, 98, 139, 169), Color.FromArgb(255, 31, 46, 57))); 
+			myTweenOver.AddSequences(new TweenColorDescription(fond, TweenableProperties.Fill, 0.3, Color.FromArgb(255, 31, 46, 57), Color.FromArgb(255, 98, 139, 169))); 
 			myTweenOver.TweenSpeedRatio = 4;
 			myTweenOver.ReverseSpeedRatio = 2;
 		
