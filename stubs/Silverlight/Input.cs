@@ -48,5 +48,5 @@ namespace System.Windows.Ink
 namespace System.Windows.Controls.Primitives
 {
     // Only here so that the namespace which the project names by `using` exists.
-    public class Popup : FrameworkElement { }
+    public sealed class Popup { }
 }

@@ -51,12 +51,12 @@ namespace System.Windows
 
     public sealed class PropertyPath
     {
+        private readonly string Path;
+
         public PropertyPath(string path)
         {
             Path = path;
         }
-
-        public string Path { get; private set; }
 
         // Walks the steps `Name`, `(Owner.Name)` and `[n]` from target to the object that holds the last one.
         internal DependencyObject Resolve(DependencyObject target, out DependencyProperty property)
@@ -168,8 +168,8 @@ namespace System.Windows
     }
 
     public class ResourceDictionary : Dictionary<object, object> { }
-    public enum HorizontalAlignment { Left, Center, Right, Stretch }
-    public enum VerticalAlignment { Top, Center, Bottom, Stretch }
+    public enum HorizontalAlignment { Left }
+    public enum VerticalAlignment { Top, Stretch }
 
     public struct Point
     {
