@@ -66,17 +66,20 @@ namespace Tests
         }
 
         [Fact]
-        public void ColorTweenTakesTheFillFromTheShapesColorToItsEndAndBack()
+        public void ColorTweenTakesTheFillAndStrokeFromTheShapesColorToItsEndAndBack()
         {
-            Rectangle r = new Rectangle { Fill = new SolidColorBrush(Color.FromArgb(255, 0, 0, 0)) };
+            Rectangle r = new Rectangle { Fill = new SolidColorBrush(Color.FromArgb(255, 0, 0, 0)), Stroke = new SolidColorBrush(Color.FromArgb(255, 0, 0, 0)) };
             Tween tween = new Tween();
-            tween.AddSequences(new TweenColorDescription(r, TweenableProperties.Fill, 0.3, Color.FromArgb(255, 200, 100, 0)));
+            tween.AddSequences(new TweenColorDescription(r, TweenableProperties.Fill, 0.3, Color.FromArgb(255, 200, 100, 0)),
+                new TweenColorDescription(r, TweenableProperties.Stroke, 0.3, Color.FromArgb(255, 0, 100, 200)));
             tween.Start();
             Storyboard.Tick(1.1);
             Assert.Equal(Color.FromArgb(255, 200, 100, 0), ((SolidColorBrush)r.Fill).Color);
+            Assert.Equal(Color.FromArgb(255, 0, 100, 200), ((SolidColorBrush)r.Stroke).Color);
             tween.Reverse();
             Storyboard.Tick(1.1);
             Assert.Equal(Color.FromArgb(255, 0, 0, 0), ((SolidColorBrush)r.Fill).Color);
+            Assert.Equal(Color.FromArgb(255, 0, 0, 0), ((SolidColorBrush)r.Stroke).Color);
         }
 
         [Fact]

@@ -21,8 +21,8 @@ namespace Tweened
         public static TweenedProperty AngleX = new TweenedProperty(TweenedType.RenderTransform, "(UIElement.RenderTransform).(TransformGroup.Children)[1].(SkewTransform.AngleX)", SkewTransform.AngleXProperty, PropertyType.SkewType, "Double");
         public static TweenedProperty AngleY = new TweenedProperty(TweenedType.RenderTransform, "(UIElement.RenderTransform).(TransformGroup.Children)[1].(SkewTransform.AngleY)", SkewTransform.AngleYProperty, PropertyType.SkewType, "Double");
         public static TweenedProperty Angle = new TweenedProperty(TweenedType.RenderTransform, "(UIElement.RenderTransform).(TransformGroup.Children)[2].(RotateTransform.Angle)", RotateTransform.AngleProperty, PropertyType.RotateType, "Double");
-        public static TweenedProperty Fill = new TweenedProperty(TweenedType.Color, "(UIElement.Fill).(SolidColorBrush.Color)", Shape.FillProperty, PropertyType.ColorType, "Color");
-        public static TweenedProperty Stroke = new TweenedProperty(TweenedType.Color, "(UIElement.Stroke).(SolidColorBrush.Color)", Shape.StrokeProperty, PropertyType.ColorType, "Color");
+        public static TweenedProperty Fill = new TweenedProperty(TweenedType.Color, "(Shape.Fill).(SolidColorBrush.Color)", Shape.FillProperty, PropertyType.ColorType, "Color");
+        public static TweenedProperty Stroke = new TweenedProperty(TweenedType.Color, "(Shape.Stroke).(SolidColorBrush.Color)", Shape.StrokeProperty, PropertyType.ColorType, "Color");
     }
     internal static class PropertyType
     {

@@ -9,6 +9,7 @@ namespace System.Windows.Shapes
         public static readonly DependencyProperty StrokeProperty = new DependencyProperty("Stroke", typeof(Brush), null);
 
         public Brush Fill { get { return (Brush)GetValue(FillProperty); } set { SetValue(FillProperty, value); } }
+        public Brush Stroke { get { return (Brush)GetValue(StrokeProperty); } set { SetValue(StrokeProperty, value); } }
     }
 
     public sealed class Rectangle : Shape

@@ -25,11 +25,16 @@ namespace System.Windows
             Default = defaultValue;
         }
 
+        // The class Owner, else obj's class.
+        internal static Type OwnerType(string owner, object obj)
+        {
+            return typeof(DependencyProperty).Assembly.GetTypes().FirstOrDefault(t => t.Name == owner) ?? obj.GetType();
+        }
+
         // The property Name of the class Owner (its static field NameProperty), else of obj's class.
         internal static DependencyProperty Find(string owner, string name, object obj)
         {
-            Type type = typeof(DependencyProperty).Assembly.GetTypes().FirstOrDefault(t => t.Name == owner) ?? obj.GetType();
-            return (DependencyProperty)type.GetField(name + "Property", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
+            return (DependencyProperty)OwnerType(owner, obj).GetField(name + "Property", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null);
         }
     }
 
@@ -59,6 +64,7 @@ namespace System.Windows
         }
 
         // Walks the steps `Name`, `(Owner.Name)` and `[n]` from target to the object that holds the last one.
+        // As in Silverlight, a step that its Owner does not declare can't be resolved.
         internal DependencyObject Resolve(DependencyObject target, out DependencyProperty property)
         {
             object obj = target;
@@ -73,7 +79,9 @@ namespace System.Windows
                 else if (i == steps.Count - 1)
                     property = DependencyProperty.Find(step.Groups[1].Value, name, obj);
                 else
-                    obj = obj.GetType().GetProperty(name).GetValue(obj);
+                    obj = DependencyProperty.OwnerType(step.Groups[1].Value, obj).GetProperty(name)?.GetValue(obj);
+                if (obj == null || (i == steps.Count - 1 && property == null))
+                    throw new InvalidOperationException("Cannot resolve TargetProperty " + Path + " on specified object.");
             }
             return (DependencyObject)obj;
         }
