@@ -18,12 +18,11 @@ namespace TweenEquationSlideShow
         {
             Type eqType = typeof(TweenedEquations);
             bool sensIn = true;
-            foreach (var m1 in eqType.GetMethods())
+            foreach (var method in eqType.GetMethods())
             {
-                if (m1.Name.IndexOf("Ease")!=-1)
+                if (method.Name.IndexOf("Ease")!=-1)
                 {
-                    var m = eqType.GetMethod(m1.Name);
-                    var myMethod = Delegate.CreateDelegate(typeof(Func<double,double, double, double, double>), m);
+                    var myMethod = Delegate.CreateDelegate(typeof(Func<double,double, double, double, double>), method);
                     TweenedEquationThumb thumb = new TweenedEquationThumb((Func<double, double, double, double, double>)myMethod,-55,0,65);
                     if (sensIn)
                     {

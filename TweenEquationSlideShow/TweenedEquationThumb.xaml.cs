@@ -52,8 +52,8 @@ namespace TweenEquationSlideShow
             System.Diagnostics.Debug.WriteLine("ecart :: " + ecart);
             for (int ii = 0; ii < 200; ii++)
             {
-                double nb = ecart * (double)ii;
-                double xv = (double)nb * 180;
+                double nb = ecart * ii;
+                double xv = nb * 180;
                 double yv = BaseValue + (Math.Round(1000 * TweenEquation(nb, StartValue, EndValue, 1)) / 1000);
                 Ellipse e = new Ellipse();
                 e.Width = 1.2;

@@ -146,9 +146,8 @@ namespace Tweened
             double step = Math.Round(Duration / Definition, 3);
             for (int i = 0; i <= Definition; i++)
             {
-                SplineDoubleKeyFrame sKey = new SplineDoubleKeyFrame();
                 double time = step * i;
-                (aIn.KeyFrames[i] as SplineDoubleKeyFrame).Value = ((Math.Round(TweenEquation(time, StartValue, Etendue, Duration) * 1000)) / 1000);
+                aIn.KeyFrames[i].Value = ((Math.Round(TweenEquation(time, StartValue, Etendue, Duration) * 1000)) / 1000);
             }
         }
         private void WriteSplineIn()
